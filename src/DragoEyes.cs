@@ -24,5 +24,6 @@ public class DragoEyes : MonoBehaviour {
 			{
 				dragmaterial = 0; // reinicia textura de material Ojos
 			}
+			eyes.GetComponent<Renderer>().material = EyesColors[dragmaterial];
 	}
 }

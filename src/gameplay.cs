@@ -339,8 +339,8 @@ public class gameplay : MonoBehaviour {
 	IEnumerator successwait() {
 
 		yield return new WaitForSeconds(3);
-		TotalScore = PlayerPrefs.GetInt ("TotalScore");
-		PlayerPrefs.SetInt ("TotalScore",TotalScore+300);
+		TotalScore = PlayerPrefs.GetInt ("Totalscore");
+		PlayerPrefs.SetInt ("Totalscore",TotalScore+300);
 		Success.SetActive (true);
 		Map.SetActive (false);
 		cfpp.SetActive(false);

@@ -208,6 +208,7 @@ public class inappurchase : MonoBehaviour {
 
 	//Play
 	public void playscene(){
+        PlayerPrefs.SetInt("setTexture", index);
         SceneManager.LoadScene(2);
         ad.ShowStartappSplash();
     }
