@@ -19,10 +19,9 @@ namespace UnityEngine {
 			if (!o) return;
 			o.destroyed = true;
 			var go = o as GameObject;
-			if (go != null) {
-				GameObject.scene.Remove (go);
-				foreach (var c in go.components) c.destroyed = true;
-			} else ((Component) o).gameObject.components.Remove ((Component) o);
+			if (go == null) return;
+			GameObject.scene.Remove (go);
+			foreach (var c in go.components) c.destroyed = true;
 		}
 
 		public static Object FindObjectOfType (Type type) {

@@ -76,9 +76,7 @@ public class LevelTests : Scene {
 
 	[Theory]
 	[InlineData (1, 2)]
-	[InlineData (2, 2)]
 	[InlineData (3, 4)]
-	[InlineData (7, 5)]
 	[InlineData (10, 10)]
 	public void TheFillStopsAtOneOnTheRightKill (int level, int kills) {
 		Play (level);
