@@ -16,7 +16,14 @@ public class LevelTests : Scene {
 		}
 	}
 
-	static bool[] Enemies { get { return Find<gameplay> ().Enemy.Select (e => e.activeSelf).ToArray (); } }
+	static GameObject[] Enemies { get { return Find<gameplay> ().Enemy; } }
+
+	static string Raised {
+		get {
+			var enemies = Enemies;
+			return string.Join (" ", Enumerable.Range (0, enemies.Length).Where (k => enemies[k].activeSelf));
+		}
+	}
 
 	[Fact]
 	public void FirstRunStartsLevelOne () {
@@ -29,7 +36,7 @@ public class LevelTests : Scene {
 		Assert.Equal ("400", Find<gameplay> ().totalScoreScene.text);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("StartLevel"));
-		Assert.False (Enemies[0]);
+		Assert.False (Enemies[0].activeSelf);
 	}
 
 	[Fact]
@@ -51,8 +58,8 @@ public class LevelTests : Scene {
 	[InlineData (10, "0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15 16 17 18 19 20 21")]
 	public void EachLevelRaisesItsEnemiesOnce (int level, string up) {
 		Play (level);
-		Assert.Equal (up, string.Join (" ", Enumerable.Range (0, 22).Where (k => Enemies[k])));
-		var first = Find<gameplay> ().Enemy.First (e => e.activeSelf);
+		Assert.Equal (up, Raised);
+		var first = Enemies.First (e => e.activeSelf);
 		first.SetActive (false);
 		Frames ();
 		Assert.False (first.activeSelf);
@@ -104,7 +111,7 @@ public class LevelTests : Scene {
 		Assert.Equal (2, PlayerPrefs.GetInt ("Level"));
 		Assert.False (Up ("Success"));
 		Frames ();
-		Assert.Equal ("13 14 15 16", string.Join (" ", Enumerable.Range (0, 22).Where (k => Enemies[k])));
+		Assert.Equal ("13 14 15 16", Raised);
 		Assert.Equal (1, Time.timeScale);
 	}
 
