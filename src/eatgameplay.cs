@@ -90,17 +90,17 @@ public class eatgameplay : MonoBehaviour {
 			} 
 
 			if(end) {
-				// j lets popshow be raised once per eat; ragdolDestroy resets j, end and eat.press
-				// after one second.
+				// j raises popshow, then the heal and the carcass's removal, once per eat;
+				// ragdolDestroy resets j, end and eat.press after one second.
 				if(j ==0){
 					popshow = true;
 					j=1;
 				}
 
 				eatbtn.SetActive(false);
-				if(ragdol != null) {
+				if(ragdol != null && j == 1) {
 					ragdol.GetComponent <Rigidbody>().useGravity = true;
-				
+					j = 2;
 
 					StartCoroutine(ragdolDestroy());
 

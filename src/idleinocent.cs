@@ -43,6 +43,7 @@ public class idleinocent : MonoBehaviour {
 					y = 1;
 				}
 
+				StopAllCoroutines ();
 				i = 0;
 				j = 0;
 				z = 0;

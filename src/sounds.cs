@@ -27,6 +27,7 @@ public class sounds : MonoBehaviour {
 				if (y == 0) {
 					y = 1;
 				}
+				StopAllCoroutines ();
 				i = 0;
 				// Clearing j lets the sound start at once when the player returns.
 				j = 0;

@@ -72,6 +72,7 @@ namespace UnityEngine {
 		public void StartCoroutine (string methodName) {
 			StartCoroutine ((IEnumerator) Engine.Method (this, methodName).Invoke (this, null));
 		}
+		public void StopAllCoroutines () { Engine.routines.RemoveAll (r => r.owner == this); }
 	}
 
 	public class Transform : Component {
@@ -108,7 +109,7 @@ namespace UnityEngine {
 	public static class Engine {
 		public const float FrameLength = 1 / 60f;
 		internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; }
-		static List<Routine> routines = new List<Routine> ();
+		internal static List<Routine> routines = new List<Routine> ();
 		static double now;
 		internal static Dictionary<int, Action> builders = new Dictionary<int, Action> ();
 		internal static Dictionary<string, int> indexes = new Dictionary<string, int> ();

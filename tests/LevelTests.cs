@@ -184,14 +184,14 @@ public class EatingTests : Scene {
 
 	[Fact]
 	public void EatingACarcassHealsThenRemovesIt () {
-		Status.health = 190;
+		Status.health = 100;
 		Click ("eating");
 		Frames ();
 		Assert.True (Find<eatgameplay> ().anim.IsPlaying ("Eating"));
 		Frames (65);
 		Assert.True (eatgameplay.popshow && !Up ("eating"));
 		Assert.True (Go ("carcass").GetComponent<Rigidbody> ().useGravity);
-		Assert.Equal (230, Status.health);
+		Assert.Equal (140, Status.health);
 		Frames (60);
 		Assert.Null (GameObject.FindGameObjectWithTag ("ragdol"));
 		Assert.False (eat.press || eatgameplay.end);
