@@ -43,13 +43,12 @@ public class inappurchase : MonoBehaviour {
         ad = FindObjectOfType(typeof(ads)) as ads;
 
         scorecount = PlayerPrefs.GetInt("Totalscore");
-        scorecount = PlayerPrefs.GetInt("Totalscore");
         scoretxt.text = scorecount.ToString();
         count = 0;
         // index is static, so the last viewed model carries over between loads; it must stay below
         // both player.Length and playerprices.Length.
         player[index].SetActive(true);
-        price.text = playerprices[index].ToString();
+        price.text = playerprices[index];
         // Ownership is stored under each model's ToString() key, which holds its name, so renaming
         // a model drops its ownership. 1 means owned; the first model is always owned.
         PlayerPrefs.SetInt(player[0].ToString(), 1);
@@ -102,11 +101,11 @@ public class inappurchase : MonoBehaviour {
             // below shows the bare price.
             if (index > 0)
             {
-                price.text = "$:" + playerprices[index].ToString();
+                price.text = "$:" + playerprices[index];
             }
             else
             {
-                price.text = playerprices[index].ToString();
+                price.text = playerprices[index];
             }
         }
         else
@@ -116,7 +115,7 @@ public class inappurchase : MonoBehaviour {
             index = 0;
             player[player.Length - 1].SetActive(false);
             player[index].SetActive(true);
-            price.text = playerprices[index].ToString();
+            price.text = playerprices[index];
         }
 
     }
@@ -130,7 +129,7 @@ public class inappurchase : MonoBehaviour {
         {
             player[index].SetActive(true);
             player[index + 1].SetActive(false);
-            price.text = playerprices[index].ToString();
+            price.text = playerprices[index];
 
         }
         else
@@ -139,7 +138,7 @@ public class inappurchase : MonoBehaviour {
             index = player.Length - 1;
             player[0].SetActive(false);
             player[index].SetActive(true);
-            price.text = playerprices[index].ToString();
+            price.text = playerprices[index];
 
 
         }
