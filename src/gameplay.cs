@@ -51,7 +51,7 @@ public class gameplay : MonoBehaviour {
 
 	public static bool find;
 	public static int restart;
-	int i = 0, j=0 , m = 0;
+	int enemiesSet = 0, j=0 , m = 0;
 	public static bool leaf;
 	public ads ads;
 
@@ -136,57 +136,57 @@ public class gameplay : MonoBehaviour {
 		}
 
 
-		// i limits enemy activation to once per scene load. Every index listed must exist in
-		// Enemy, so level 1 needs at least 22 entries.
-		if(Currentlevel == 1 && i == 0){
+		// enemiesSet limits enemy activation to once per scene load. Every index listed must exist
+		// in Enemy, so level 1 needs at least 22 entries.
+		if(Currentlevel == 1 && enemiesSet == 0){
 
-			int[] s_enemyNo = new int[]{2,3,4,5,8,9,21};
-			for (int k = 0;k < s_enemyNo.Length; k++){
+			int[] enemyNo = new int[]{2,3,4,5,8,9,21};
+			for (int k = 0;k < enemyNo.Length; k++){
 
-				Enemy[s_enemyNo[k]].SetActive(true);
+				Enemy[enemyNo[k]].SetActive(true);
 			}
 
 
-			i = 1;
+			enemiesSet = 1;
 		}
 
-		if (Currentlevel == 2 && i == 0) {
+		if (Currentlevel == 2 && enemiesSet == 0) {
 
-			int[] s_enemyNo = new int[]{13,14,15,16};
-			for (int k = 0;k < s_enemyNo.Length; k++){
+			int[] enemyNo = new int[]{13,14,15,16};
+			for (int k = 0;k < enemyNo.Length; k++){
 				
-				Enemy[s_enemyNo[k]].SetActive(true);
+				Enemy[enemyNo[k]].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 3 && i == 0) {
+		if (Currentlevel == 3 && enemiesSet == 0) {
 
-			int[] s_enemyNo = new int[]{0,1,6,7,10,11,12};
-			for (int k = 0;k < s_enemyNo.Length; k++){
+			int[] enemyNo = new int[]{0,1,6,7,10,11,12};
+			for (int k = 0;k < enemyNo.Length; k++){
 				
-				Enemy[s_enemyNo[k]].SetActive(true);
+				Enemy[enemyNo[k]].SetActive(true);
 			}
-			i = 1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 4 && i == 0) {
+		if (Currentlevel == 4 && enemiesSet == 0) {
 
-			int[] s_enemyNo = new int[]{15,16,17,18,19,20};
-			for (int k = 0;k < s_enemyNo.Length; k++){
+			int[] enemyNo = new int[]{15,16,17,18,19,20};
+			for (int k = 0;k < enemyNo.Length; k++){
 				
-				Enemy[s_enemyNo[k]].SetActive(true);
+				Enemy[enemyNo[k]].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 5 && i == 0) {
+		if (Currentlevel == 5 && enemiesSet == 0) {
 
-			int[] s_enemyNo = new int[]{6,7,10,11,12};
-			for (int k = 0;k < s_enemyNo.Length; k++){
+			int[] enemyNo = new int[]{6,7,10,11,12};
+			for (int k = 0;k < enemyNo.Length; k++){
 				
-				Enemy[s_enemyNo[k]].SetActive(true);
+				Enemy[enemyNo[k]].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 6 && i == 0) {
+		if (Currentlevel == 6 && enemiesSet == 0) {
 
 			// Levels 6 and 7 activate from index 10 and 5 to the end; levels 8 to 10 activate
 			// every enemy.
@@ -194,39 +194,39 @@ public class gameplay : MonoBehaviour {
 				
 				Enemy[k].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 7 && i == 0) {
+		if (Currentlevel == 7 && enemiesSet == 0) {
 
 			for (int k = 5;k < Enemy.Length; k++){
 				
 				Enemy[k].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 8 && i == 0) {
+		if (Currentlevel == 8 && enemiesSet == 0) {
 
 			for (int k = 0;k < Enemy.Length; k++){
 				
 				Enemy[k].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 9 && i == 0) {
+		if (Currentlevel == 9 && enemiesSet == 0) {
 
 			for (int k = 0;k < Enemy.Length; k++){
 				
 				Enemy[k].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
-		if (Currentlevel == 10 && i == 0) {
+		if (Currentlevel == 10 && enemiesSet == 0) {
 
 			for (int k = 0;k < Enemy.Length; k++){
 				
 				Enemy[k].SetActive(true);
 			}
-			i =1;
+			enemiesSet = 1;
 		}
 		// Each kill adds a level-specific fraction and 300 points. Image clamps fillAmount to 1,
 		// so level 1 at 0.8 finishes on the second kill, level 3 at 0.3 on the fourth, level 10 at
@@ -236,8 +236,7 @@ public class gameplay : MonoBehaviour {
 			if (Currentlevel ==1) {
 
 				lvlimg.fillAmount += 0.8f;
-				float lvlimgperct = ((lvlimg.fillAmount)*100);
-				lvltxt.text = (lvlimgperct.ToString () + "%");
+				lvltxt.text = ((lvlimg.fillAmount)*100).ToString() + "%";
 			} else if (Currentlevel ==2) {
 
 				lvlimg.fillAmount += 0.5f;
@@ -328,7 +327,7 @@ public class gameplay : MonoBehaviour {
 		SceneManager.LoadScene (Application.loadedLevel);
 		find = false;
 
-		i = 0;
+		enemiesSet = 0;
 		j = 0;
 		m = 0;
 
