@@ -23,8 +23,8 @@ public class eatgameplay : MonoBehaviour {
 
 	private int level;
 	public AudioClip attackSound;
-	private int i;
-	private int j;
+	private int pickStarted;
+	private int eatStep;
 
 	// Use this for initialization
 	void Start () {
@@ -90,17 +90,17 @@ public class eatgameplay : MonoBehaviour {
 			} 
 
 			if(end) {
-				// j raises popshow, then the heal and the carcass's removal, once per eat;
-				// ragdolDestroy resets j, end and eat.press after one second.
-				if(j ==0){
+				// eatStep raises popshow, then the heal and the carcass's removal, once per
+				// eat; ragdolDestroy resets eatStep, end and eat.press after one second.
+				if(eatStep ==0){
 					popshow = true;
-					j=1;
+					eatStep=1;
 				}
 
 				eatbtn.SetActive(false);
-				if(ragdol != null && j == 1) {
+				if(ragdol != null && eatStep == 1) {
 					ragdol.GetComponent <Rigidbody>().useGravity = true;
-					j = 2;
+					eatStep = 2;
 
 					StartCoroutine(ragdolDestroy());
 
@@ -129,12 +129,12 @@ public class eatgameplay : MonoBehaviour {
 			}
 		}
 
-		// i keeps the pick coroutine from starting again on later frames; this class never resets
-		// it.
-		if (Pick.PickAnimal && i == 0) {
+		// pickStarted keeps the pick coroutine from starting again on later frames; this class never
+		// resets it.
+		if (Pick.PickAnimal && pickStarted == 0) {
 			anim.Play("Eating");
-			StartCoroutine(ragdolDestroy1());
-			i = 1;
+			StartCoroutine(ragdolPickDestroy());
+			pickStarted = 1;
 		}
 
 
@@ -151,9 +151,9 @@ public class eatgameplay : MonoBehaviour {
 		Destroy(ragdol);
 		end = false;
 		eat.press = false;
-		j = 0;
+		eatStep = 0;
 	}
-	IEnumerator ragdolDestroy1() {
+	IEnumerator ragdolPickDestroy() {
 		
 
 		yield return new WaitForSeconds(1);
