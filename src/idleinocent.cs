@@ -14,7 +14,7 @@ public class idleinocent : MonoBehaviour {
 	public static bool soundstop;
 	public static bool sound = false;
 	private int i;
-	private int j;
+	private int soundStarted;
 	private int z;
 	private int y;
     void Start() {
@@ -45,7 +45,7 @@ public class idleinocent : MonoBehaviour {
 
 				StopAllCoroutines ();
 				i = 0;
-				j = 0;
+				soundStarted = 0;
 				z = 0;
 				} else {
 				if (dist < 18f) {
@@ -54,13 +54,13 @@ public class idleinocent : MonoBehaviour {
 						z = 1;
 					}
 					for (int a = 0 ; a < (enemies.Length) ; a++) {
-							// Starts only if some "attack" object has no clip; j allows one start
-							// per cycle.
-							if (enemies[a].GetComponent<AudioSource> ().clip == null && j ==0) {
+							// Starts only if some "attack" object has no clip; soundStarted allows one
+							// start per cycle.
+							if (enemies[a].GetComponent<AudioSource> ().clip == null && soundStarted ==0) {
 							StartCoroutine(soundplay());
 							GetComponent<AudioSource> ().clip = attackSound1;
 							GetComponent<AudioSource> ().Play ();
-							j = 1;
+							soundStarted = 1;
 						}
 					}
 				}
@@ -82,6 +82,6 @@ public class idleinocent : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 		GetComponent<AudioSource> ().Stop ();
 		yield return new WaitForSeconds(7);
-		j = 0;
+		soundStarted = 0;
 	}
 }

@@ -9,7 +9,7 @@ public class sounds : MonoBehaviour {
 	public static bool soundstop;
 	public static bool sound = false;
 	private int i;
-	private int j;
+	private int soundStarted;
 	private int z;
 	private int y;
 	void Start() {
@@ -29,8 +29,8 @@ public class sounds : MonoBehaviour {
 				}
 				StopAllCoroutines ();
 				i = 0;
-				// Clearing j lets the sound start at once when the player returns.
-				j = 0;
+				// Clearing soundStarted lets the sound start at once when the player returns.
+				soundStarted = 0;
 				z = 0;
 			} else if (dist < 18f) {
 				y = 0;
@@ -38,11 +38,11 @@ public class sounds : MonoBehaviour {
 					z = 1;
 				}
 				for (int a = 0 ; a < enemies.Length ; a++) {
-					if (enemies[a].GetComponent<AudioSource> ().clip == null && j ==0) {
+					if (enemies[a].GetComponent<AudioSource> ().clip == null && soundStarted ==0) {
 						StartCoroutine(soundplay());
 						GetComponent<AudioSource> ().clip = attackSound1;
 						GetComponent<AudioSource> ().Play ();
-						j = 1;
+						soundStarted = 1;
 					}
 				}
 			}
@@ -50,12 +50,12 @@ public class sounds : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Stops after 2 s; j clears 7 s later.
+	/// Stops after 2 s; soundStarted clears 7 s later.
 	/// </summary>
 	IEnumerator soundplay(){
 		yield return new WaitForSeconds(2);
 		GetComponent<AudioSource> ().Stop ();
 		yield return new WaitForSeconds(7);
-		j = 0;
+		soundStarted = 0;
 	}
 }
