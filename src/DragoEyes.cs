@@ -7,7 +7,7 @@ public class DragoEyes : MonoBehaviour {
 	
 	
 	public Material[] EyesColors; // Gestiona el array de materiales
-	private int dragmaterial; // Gestiona el indice del array
+	private int colorIndex; // Gestiona el indice del array
 
 	public void Eyes(int dragoEyes)
 	{
@@ -17,13 +17,13 @@ public class DragoEyes : MonoBehaviour {
 	{
 
 			// Index 0 is reached only after a wrap.
-			dragmaterial = dragmaterial + 1; // incrementa textura de material Ojos
+			colorIndex = colorIndex + 1; // incrementa textura de material Ojos
 
 			// Wraps to 0 after the last material; with an empty array the index never wraps.
-			if (dragmaterial ==  EyesColors.Length)
+			if (colorIndex ==  EyesColors.Length)
 			{
-				dragmaterial = 0; // reinicia textura de material Ojos
+				colorIndex = 0; // reinicia textura de material Ojos
 			}
-			eyes.GetComponent<Renderer>().material = EyesColors[dragmaterial];
+			eyes.GetComponent<Renderer>().material = EyesColors[colorIndex];
 	}
 }
